@@ -69,7 +69,7 @@ public class LevelManager : MonoBehaviour
 	OptionsInstance optionsInstance = OptionsInstance.GetOptionsInstance();
 	string difficultyText;
 
-	c cameraShake;
+	CameraShaker cameraShake;
 	FireDEK04 fireDEK04;
 
 	bool enableStartButton;
@@ -91,7 +91,7 @@ public class LevelManager : MonoBehaviour
             scoreManager = (ScoreManager)FindObjectOfType(typeof(ScoreManager));
             scoreManager.SetGunFired(0);
 
-			cameraShake = (c)FindObjectOfType(typeof(c));
+			cameraShake = (CameraShaker)FindObjectOfType(typeof(CameraShaker));
 			fireDEK04 = (FireDEK04)FindObjectOfType(typeof(FireDEK04));
 			enableStartButton = false;
 	}
