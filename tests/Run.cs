@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -19,6 +21,9 @@ public class Run
 	}
 
 	public string Screen { get { return screen.ToString(); } }
+
+	/// <summary>The screen's lines without their game time.</summary>
+	public List<string> Lines { get { return Screen.Split('\n').Select(line => line.Length > 8 ? line.Substring(8) : "").ToList(); } }
 
 	/// <summary>Carries out the commands and returns what the screen showed meanwhile.</summary>
 	public string Do(params string[] commands)
