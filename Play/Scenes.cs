@@ -219,8 +219,9 @@ public static class Scenes
 		var pivot = Make("MonsterPivot", null, "MonsterPivot");
 		pivot.AddComponent<Monsterwalk>().maxDistance = 20;
 		var monster = Make("Monster", pivot, "Monster");
-		monster.AddComponent<Collider>().size = new Vector3(6, 3, 1);
-		monster.GetComponent<Collider>().center = new Vector3(0, 1.5f, 0);
+		var body = monster.AddComponent<Collider>();
+		body.size = new Vector3(6, 3, 1);
+		body.center = new Vector3(0, 1.5f, 0);
 		monster.AddComponent<Animation>().AddClip(new AnimationClip("Walk", 1, true));
 		monster.AddComponent<MonsterSpeed>().animationSpeed = 1.5f;
 		Make("Monster_Mat", monster, "Monster_Mat").AddComponent<Renderer>();
