@@ -64,11 +64,7 @@ public class UIPopupList : MonoBehaviour
 		get { return chosen; }
 		set
 		{
-			if (chosen == value)
-				return;
-			chosen = value;
-			Engine.Show(gameObject, "text " + gameObject.name + " = " + value);
-			if (eventReceiver)
+			if (Engine.ShowText(gameObject, ref chosen, value) && eventReceiver)
 				eventReceiver.SendMessage(functionName, value);
 		}
 	}
