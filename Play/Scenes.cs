@@ -242,7 +242,8 @@ public static class Scenes
 		Button("PlayAgain", results).AddComponent<ReloadLevel>();
 		level.roundResultsGUI = Engine.Prefab(results);
 
-		// The menu: its checkboxes notify the level manager, the difficulty list the score manager.
+		// The menu: its checkboxes notify the level manager, the difficulty list the score manager;
+		// the three word-count boxes are one radio group.
 		var menu = Make("UI Root (2D)");
 		menu.AddComponent<UpdateMainMenu>();
 		menu.AddComponent<ManageStartButton>();
@@ -252,11 +253,14 @@ public static class Scenes
 			{ "Checkbox_Nominative", "SetNominativF" }, { "Checkbox_Accusative", "SetAkkusativF" },
 			{ "Checkbox_Dative", "SetDativF" }, { "Checkbox_Genitive", "SetGenitivF" },
 			{ "Checkbox_Translation", "SetTranslationF" } };
+		var wordCount = Make("WordCount", menu);
 		for (int i = 0; i < checkboxes.GetLength(0); i++)
 		{
-			var checkbox = Make(checkboxes[i, 0], menu).AddComponent<UICheckbox>();
+			var checkbox = Make(checkboxes[i, 0], i < 3 ? wordCount : menu).AddComponent<UICheckbox>();
 			checkbox.eventReceiver = manager;
 			checkbox.functionName = checkboxes[i, 1];
+			if (i < 3)
+				checkbox.radioButtonRoot = wordCount.transform;
 		}
 		var difficulty = Make("Difficulty", menu).AddComponent<UIPopupList>();
 		difficulty.items = new[] { "EASY", "NORMAL", "HIGH" };

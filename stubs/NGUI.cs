@@ -31,9 +31,12 @@ public class UICheckbox : MonoBehaviour
 {
 	public GameObject eventReceiver;
 	public string functionName = "OnActivate";
+	public Transform radioButtonRoot;
+	public bool optionCanBeNone;
 	bool ticked;
 
-	/// <summary>A change is shown and sent to the receiver's functionName.</summary>
+	/// <summary>A change is shown and sent to the receiver's functionName; a box that becomes
+	/// checked unchecks the other boxes under its radioButtonRoot.</summary>
 	public bool isChecked
 	{
 		get { return ticked; }
@@ -45,10 +48,28 @@ public class UICheckbox : MonoBehaviour
 			Engine.Show(gameObject, (value ? "checked " : "unchecked ") + gameObject.name);
 			if (eventReceiver)
 				eventReceiver.SendMessage(functionName, value);
+			if (value && radioButtonRoot)
+				Uncheck(radioButtonRoot);
 		}
 	}
 
-	void OnClick() { isChecked = !isChecked; }
+	void Uncheck(Transform root)
+	{
+		foreach (var child in root.children)
+		{
+			var box = child.GetComponent<UICheckbox>();
+			if (box && box != this)
+				box.isChecked = false;
+			Uncheck(child);
+		}
+	}
+
+	/// <summary>The ticked box of a radio group stays ticked unless the group can be empty.</summary>
+	void OnClick()
+	{
+		if (!ticked || !radioButtonRoot || optionCanBeNone)
+			isChecked = !isChecked;
+	}
 }
 
 public class UIPopupList : MonoBehaviour

@@ -44,8 +44,8 @@ public class MenuTests
 	{
 		var run = new Run(1);
 		var level = Run.Find<LevelManager>();
-		string[] boxes = { "Checkbox20", "Checkbox50", "CheckboxAll", "Checkbox_Translation", "Checkbox_Plurals", "Checkbox_Accusative", "Checkbox_Dative", "Checkbox_Genitive" };
-		string[] flags = { "maxWords20F", "maxWords50F", "maxWordsAllF", "translationF", "pluralsF", "akkusativF", "dativF", "genitivF" };
+		string[] boxes = { "Checkbox50", "CheckboxAll", "Checkbox20", "Checkbox_Translation", "Checkbox_Plurals", "Checkbox_Accusative", "Checkbox_Dative", "Checkbox_Genitive" };
+		string[] flags = { "maxWords50F", "maxWordsAllF", "maxWords20F", "translationF", "pluralsF", "akkusativF", "dativF", "genitivF" };
 		for (int i = 0; i < boxes.Length; i++)
 		{
 			bool before = Run.Field<bool>(level, flags[i]);
@@ -71,12 +71,13 @@ public class MenuTests
 	public void ReloadKeepsTheOptionsCreditsOpenAndExitEndsTheRun()
 	{
 		var run = new Run(1);
-		run.Do("click Checkbox_Nominative", "click Checkbox_Dative", "select Difficulty HIGH", "click Start", "key escape");
+		run.Do("click Checkbox_Nominative", "click Checkbox_Dative", "click CheckboxAll", "select Difficulty HIGH", "click Start", "key escape");
 		var shown = run.Do("click Restart", "wait 0.1");
 		Assert.Contains("scene 1", shown);
 		Assert.Contains("checked Checkbox_Dative", shown);
 		Assert.Contains("text Difficulty = HIGH", shown);
-		Assert.False(Checked("Checkbox_Nominative"));
+		Assert.False(Checked("Checkbox_Nominative") || Checked("Checkbox20") || Checked("Checkbox50"));
+		Assert.True(Checked("CheckboxAll"));
 		Assert.Equal(1f, Time.timeScale);
 
 		Assert.Contains("scene 2", run.Do("click Credits", "wait 0.1"));

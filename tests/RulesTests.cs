@@ -34,7 +34,7 @@ public class RulesTests
 		var run = new Run(1);
 		run.Do("click Checkbox_Plurals", "click Checkbox_Accusative", "click Checkbox_Dative", "click Checkbox_Genitive");
 		if (box != "")
-			run.Do("click Checkbox20", "click " + box);
+			run.Do("click " + box);
 		Assert.Contains("text MonsterCounter = " + count, run.Do("click Start"));
 	}
 
