@@ -130,8 +130,8 @@ public class DictionaryManager : MonoBehaviour {
 				   			dictWord = new DictWord(dI, dIT, "Nom", dAF, dNF, lA, dLS );
 							wordList.Add(dictWord);
 						}
-						// A Nom_Plural of "*" marks a noun with no plural. The Akk and Gen plurals
-						// also check it.
+						// A Nom_Plural of "*" marks a noun with no plural. The Akk, Dat and Gen
+						// plurals also check it.
 						if (pluralsF==true && dNP !="*")
 						{
 							dictWord = new DictWord(dI, dIT, "Nom", "Die", dNP, lA, dLP );
@@ -168,7 +168,7 @@ public class DictionaryManager : MonoBehaviour {
 						dictWord = new DictWord(dI, dIT, "Dat", dAF , dDS, lA, dLS );
 						wordList.Add(dictWord);
 							}
-				      		if (pluralsF==true && dDP !="*")
+				      		if (pluralsF==true && dNP !="*")
 							{
 							dictWord = new DictWord(dI, dIT, "Dat", "Den", dDP, lA, dLP ); 
 							wordList.Add(dictWord);

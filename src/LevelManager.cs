@@ -316,9 +316,8 @@ public class LevelManager : MonoBehaviour
                         dictWordTmp = new DictWord(dictionaryTmp,topicTmp,"Nom",articleTmp,nom_SingularTmp,articleLDTmp,nom_SingularLDTmp);
                         wordList.Add(dictWordTmp);
                     }
-                    // An asterisk in Nom_Plural marks a noun with no plural; the accusative and
-                    // genitive plural checks reuse this field, while the dative plural checks
-                    // Dat_Plural.
+                    // An asterisk in Nom_Plural marks a noun with no plural; the accusative,
+                    // dative and genitive plural checks reuse this field.
                     if(pluralsF && nom_PluraleTmp != "*")
                     {
                         dictWordTmp = new DictWord(dictionaryTmp,topicTmp,"Nom","Die",nom_PluraleTmp,articleLDTmp,nom_PluraleLDTmp);
@@ -358,7 +357,7 @@ public class LevelManager : MonoBehaviour
                         dictWordTmp = new DictWord(dictionaryTmp,topicTmp,"Dat",articleTmp,dat_SingularTmp,articleLDTmp,nom_SingularLDTmp);
                         wordList.Add(dictWordTmp);
                     }
-                    if(pluralsF && dat_PluraleTmp != "*")
+                    if(pluralsF && nom_PluraleTmp != "*")
                     {
                         dictWordTmp = new DictWord(dictionaryTmp,topicTmp,"Dat","Den",dat_PluraleTmp,articleLDTmp,nom_PluraleLDTmp);
                         wordList.Add(dictWordTmp);

@@ -275,8 +275,8 @@ public class LevelManager_BK : MonoBehaviour
                         myWord = new Word(wordNumber,"Dat",dativArticle,lmSingularNoun,ldArticle,ldSingularNoun);
                         wordList.Add(myWord);
                     }
-                    // Uses the separate dative plural form and its own "*" marker.
-                    if(pluralsF && lmPluralDativeNoun!="*")
+                    // Uses the separate dative plural form; "*" in the plural noun skips it too.
+                    if(pluralsF && lmPluralNoun!="*")
                     {
                         myWord = new Word(wordNumber,"Dat","Den",lmPluralDativeNoun,ldArticle,ldPluralNoun);
                         wordList.Add(myWord);

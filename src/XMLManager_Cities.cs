@@ -148,8 +148,8 @@ public class XMLManager_Cities : MonoBehaviour {
 							w = new Word (wN, "Dat", article_LM, nounSingle_LM, article_LD, nounSingle_LD);
 							wordList.Add (w);
 						}
-						// Dative plural uses its own noun form, so it has its own "*" check.
-						if (pluralsF && nounPluralDativ_LM != "*") {
+						// Dative plural uses its own noun form; "*" in NounPlural_LM skips it too.
+						if (pluralsF && nounPlural_LM != "*") {
 							w = new Word (wN, "Dat", "Den", nounPluralDativ_LM, article_LD, nounPlural_LD);
 							wordList.Add (w);
 						}
