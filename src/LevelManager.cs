@@ -416,11 +416,14 @@ public class LevelManager : MonoBehaviour
 
     public virtual void turnUfoLightConeOn()
     {
+        // A cone still on from the previous monster goes first, so only one is ever shown.
+        if(ufoLightConeOn)
+            turnUfoLightConeOff();
         timeToLightConeOff = Time.time + ufoLightConeDuration;
-        Instantiate(ufoLightCone,ufoLightConePivot.position,ufoLightConePivot.rotation);
+        // The clone itself is kept: a cone destroyed this frame could still be found by tag.
+        ufoLightConeObject = (GameObject)Instantiate(ufoLightCone,ufoLightConePivot.position,ufoLightConePivot.rotation);
         // The cone stays on until Time.time passes the moment stored above.
         ufoLightConeOn = true;
-        ufoLightConeObject = GameObject.FindWithTag("UFOLightCone");
 
     }
 

@@ -345,10 +345,11 @@ public class LevelManager_BK : MonoBehaviour
     public virtual void turnUfoLightConeOn()
     {
         // E.g. at Time.time 12.5 with a duration of 2, the cone goes off after 14.5.
+        if(ufoLightConeOn)
+            turnUfoLightConeOff();
         timeToLightConeOff = (Time.time + ufoLightConeDuration);
-        Instantiate(ufoLightCone, ufoLightConePivot.position, ufoLightConePivot.rotation);
+        ufoLightConeObject = (GameObject)Instantiate(ufoLightCone, ufoLightConePivot.position, ufoLightConePivot.rotation);
         ufoLightConeOn = true;
-        ufoLightConeObject = GameObject.FindWithTag("UFOLightCone");
     }
 
     public virtual void turnUfoLightConeOff()
