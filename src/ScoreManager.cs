@@ -45,14 +45,14 @@ public class ScoreManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Each hit scores difficulty*100 plus the per-shot value times gPZ in tenths, then scales by
-	/// the multiplier.
+	/// Each hit scores difficulty*100 plus the per-shot value times positionZ in tenths, then scales
+	/// by the multiplier.
 	/// </summary>
-	public void IncreaseScore(float gPZ){
-		// gPZ 0.25 becomes 3 here after rounding.
-		int gPZdiv4 = (int)Mathf.Round ((gPZ*10));
+	public void IncreaseScore(float positionZ){
+		// positionZ 0.26 becomes 3 here after rounding.
+		int positionZTenths = (int)Mathf.Round ((positionZ*10));
 		// gunFired indexes scoreHit from 1, so it must be at least 1 and at most scoreHit.Length.
-		scoreThisHit = difficultyLevel*100 + scoreHit [gunFired - 1]*gPZdiv4;
+		scoreThisHit = difficultyLevel*100 + scoreHit [gunFired - 1]*positionZTenths;
 		scoreThisHit = (int)Mathf.Round (scoreThisHit * scoreMultiplier);
 		score += scoreThisHit;
 		scoreGUItext.text = score.ToString ("D6");
