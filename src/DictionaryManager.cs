@@ -72,9 +72,9 @@ public class DictionaryManager : MonoBehaviour {
 		DictWord dictWord = null;
 	     // These are declared outside the loops, so a tag missing from an item keeps the previous
 	     // item's value.
-	     string dI=null, dIT=null, dAF=null, dNF=null, dNP=null,
-	     		dAS=null, dAP=null, dDS=null, dDP=null, dGS=null, dGP=null,
-	     		lA=null, dLS=null, dLP = null;
+	     string dictionary=null, topic=null, article=null, nomSingular=null, nomPlural=null,
+	     		akkSingular=null, akkPlural=null, datSingular=null, datPlural=null, genSingular=null, genPlural=null,
+	     		articleLD=null, nomSingularLD=null, nomPluralLD = null;
 		
 		print ("GetWordList online...");
 		xmlDoc.LoadXml(xmlFile.text);
@@ -89,52 +89,52 @@ public class DictionaryManager : MonoBehaviour {
 				
 				    foreach(XmlNode node in theSingles)
 				    {
-				    	var value = node.Name;
-				        if (value == "Dictionary")
-				        	dI =  node.InnerText;
-				        else if (value == "Topic")
-				        	dIT = node.InnerText;
-				        else if (value == "Article")
-				        	dAF = node.InnerText;
-				        else if (value == "Nom_Singular")
-				        	dNF = node.InnerText;
-				        else if (value == "Nom_Plural")
-				        	dNP = node.InnerText;
-				        else if (value == "Akk_Singular")
-				        	dAS = node.InnerText;
-				        else if (value == "Akk_Plural")
-				        	dAP = node.InnerText;
-				        else if (value == "Dat_Singular")
-				        	dDS = node.InnerText;
-				        else if (value == "Dat_Plural")
-				        	dDP = node.InnerText;
-				        else if (value == "Gen_Singular")
-				        	dGS = node.InnerText;
-				        else if (value == "Gen_Plural")
-				        	dGP = node.InnerText;
-				        else if (value == "Article_LD")
-				        	lA = node.InnerText;
-				        else if (value == "Nom_Singular_LD")
-				        	dLS = node.InnerText;
-				        else if (value == "Nom_Plural_LD")
-				        	dLP = node.InnerText;
+				    	var nodeName = node.Name;
+				        if (nodeName == "Dictionary")
+				        	dictionary =  node.InnerText;
+				        else if (nodeName == "Topic")
+				        	topic = node.InnerText;
+				        else if (nodeName == "Article")
+				        	article = node.InnerText;
+				        else if (nodeName == "Nom_Singular")
+				        	nomSingular = node.InnerText;
+				        else if (nodeName == "Nom_Plural")
+				        	nomPlural = node.InnerText;
+				        else if (nodeName == "Akk_Singular")
+				        	akkSingular = node.InnerText;
+				        else if (nodeName == "Akk_Plural")
+				        	akkPlural = node.InnerText;
+				        else if (nodeName == "Dat_Singular")
+				        	datSingular = node.InnerText;
+				        else if (nodeName == "Dat_Plural")
+				        	datPlural = node.InnerText;
+				        else if (nodeName == "Gen_Singular")
+				        	genSingular = node.InnerText;
+				        else if (nodeName == "Gen_Plural")
+				        	genPlural = node.InnerText;
+				        else if (nodeName == "Article_LD")
+				        	articleLD = node.InnerText;
+				        else if (nodeName == "Nom_Singular_LD")
+				        	nomSingularLD = node.InnerText;
+				        else if (nodeName == "Nom_Plural_LD")
+				        	nomPluralLD = node.InnerText;
 			        } //foreach XmlNode node in theSingles
 				      
 				// Start creating Word Objects
-					string nomArticle = dAF;
-					// nomArticle keeps the nominative article, because dAF is rewritten below for
-					// the other cases.
+					string nomArticle = article;
+					// nomArticle keeps the nominative article, because article is rewritten below
+					// for the other cases.
 					if (nominativF==true)
 					{
 						if (singlesF==true){
-				   			dictWord = new DictWord(dI, dIT, "Nom", dAF, dNF, lA, dLS );
+				   			dictWord = new DictWord(dictionary, topic, "Nom", article, nomSingular, articleLD, nomSingularLD );
 							wordList.Add(dictWord);
 						}
 						// A Nom_Plural of "*" marks a noun with no plural. The Akk, Dat and Gen
 						// plurals also check it.
-						if (pluralsF==true && dNP !="*")
+						if (pluralsF==true && nomPlural !="*")
 						{
-							dictWord = new DictWord(dI, dIT, "Nom", "Die", dNP, lA, dLP );
+							dictWord = new DictWord(dictionary, topic, "Nom", "Die", nomPlural, articleLD, nomPluralLD );
 							wordList.Add(dictWord);
 						}
 					}
@@ -143,52 +143,52 @@ public class DictionaryManager : MonoBehaviour {
 							if (singlesF==true){
 					      		// Only Der changes in the accusative; Die and Das stay as they
 					      		// are.
-					      		if(dAF == "Der")
-					      			dAF = "Den";
+					      		if(article == "Der")
+					      			article = "Den";
 					      		
-					      		dictWord = new DictWord(dI, dIT, "Akk", dAF, dAS, lA, dLS );
+					      		dictWord = new DictWord(dictionary, topic, "Akk", article, akkSingular, articleLD, nomSingularLD );
 								wordList.Add(dictWord);
 							}
-							if (pluralsF==true && dNP !="*")
+							if (pluralsF==true && nomPlural !="*")
 				      		{
-					      		dictWord = new DictWord(dI, dIT, "Akk", "Die", dAP, lA, dLP ); 
+					      		dictWord = new DictWord(dictionary, topic, "Akk", "Die", akkPlural, articleLD, nomPluralLD ); 
 								wordList.Add(dictWord);
 							}
 					}
 					  
 					if (dativF==true){
 						if (singlesF==true){
-							// dAF may already be Den here. Anything but Die becomes Dem, so Der,
-							// Das and Den all give Dem.
-							if(dAF == "Die")
-					      			dAF = "Der";
+							// article may already be Den here. Anything but Die becomes Dem, so
+							// Der, Das and Den all give Dem.
+							if(article == "Die")
+					      			article = "Der";
 					      		else	
-					      			dAF = "Dem";
+					      			article = "Dem";
 					      			
-						dictWord = new DictWord(dI, dIT, "Dat", dAF , dDS, lA, dLS );
+						dictWord = new DictWord(dictionary, topic, "Dat", article , datSingular, articleLD, nomSingularLD );
 						wordList.Add(dictWord);
 							}
-				      		if (pluralsF==true && dNP !="*")
+				      		if (pluralsF==true && nomPlural !="*")
 							{
-							dictWord = new DictWord(dI, dIT, "Dat", "Den", dDP, lA, dLP ); 
+							dictWord = new DictWord(dictionary, topic, "Dat", "Den", datPlural, articleLD, nomPluralLD ); 
 							wordList.Add(dictWord);
 							}
 					}
 					  
 					if (genitivF==true){
 						if (singlesF==true){
-							// Reads nomArticle, since dAF was changed by the earlier cases.
+							// Reads nomArticle, since article was changed by the earlier cases.
 							if(nomArticle == "Die")
-					      			dAF = "Der";
+					      			article = "Der";
 					      		else	
-					      			dAF = "Des";
+					      			article = "Des";
 					      			
-						dictWord = new DictWord(dI, dIT, "Gen", dAF, dGS, lA, dLS );
+						dictWord = new DictWord(dictionary, topic, "Gen", article, genSingular, articleLD, nomSingularLD );
 						wordList.Add(dictWord);
 							}
-				      		if (pluralsF==true && dNP !="*")
+				      		if (pluralsF==true && nomPlural !="*")
 							{
-							dictWord = new DictWord(dI, dIT, "Gen", "Der", dGP, lA, dLP ); 
+							dictWord = new DictWord(dictionary, topic, "Gen", "Der", genPlural, articleLD, nomPluralLD ); 
 							wordList.Add(dictWord);
 							}
 					}
