@@ -207,10 +207,8 @@ public class DictionaryManager : MonoBehaviour {
 	{
 		for (int i = 0; i < wordListCount; i++)
 		{
-			var r = 0;
-			DictWord currentItem = new DictWord();
-			currentItem = wordList[i];
-			r = Random.Range(0,wordListCount);
+			DictWord currentItem = wordList[i];
+			var r = Random.Range(0,wordListCount);
 			wordList[i] = wordList[r]; 
 			wordList[r] = currentItem; 
 		}	

@@ -391,8 +391,7 @@ public class LevelManager : MonoBehaviour
         // that many leading entries are mixed and entries beyond it never move.
         for(int i=0;i<wordListCount;i++)
         {
-            DictWord d = new DictWord();
-            d = wordList[i];
+            DictWord d = wordList[i];
             int random = UnityEngine.Random.Range(0,wordListCount);
             wordList[i] = wordList[random];
             wordList[random] = d;

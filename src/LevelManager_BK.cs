@@ -320,8 +320,7 @@ public class LevelManager_BK : MonoBehaviour
         for(var i=0; i<wordListCount; i++)
         {
             var index = UnityEngine.Random.Range(0,wordListCount);
-            Word tempWord = new Word();
-            tempWord = wordList[i];
+            Word tempWord = wordList[i];
             wordList[i] = wordList[index];
             wordList[index] = tempWord;
         }

@@ -59,7 +59,6 @@ public class XMLManager_Cities : MonoBehaviour {
 		string currentNodeString;
 		
 		XmlDocument xmlDoc = new XmlDocument();
-		int randomNumber = 0;
 
 		Word w = null;
 
@@ -182,10 +181,8 @@ public class XMLManager_Cities : MonoBehaviour {
 		// Each slot swaps with a random slot across the whole list, which is not a uniform
 		// shuffle.
 		for (int i = 0; i < wordListCount; i++) {
-			int randomIndex = 0;
-			Word currentWord = new Word ();
-			currentWord = wordList [i];
-			randomIndex = Random.Range (0, wordListCount);
+			Word currentWord = wordList [i];
+			int randomIndex = Random.Range (0, wordListCount);
 			wordList [i] = wordList [randomIndex];
 			wordList [randomIndex] = currentWord;
 		}
