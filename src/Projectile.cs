@@ -102,7 +102,7 @@ public class Projectile : MonoBehaviour
 			//END OF CODE
 
             Instantiate(myDeath,new Vector3(0,0,monsterPivotZ),Quaternion.identity);
-            Instantiate(myBomb,new Vector3(transform.position.x,transform.position.y,transform.position.z),Quaternion.identity);
+            Instantiate(myBomb,transform.position,Quaternion.identity);
             // The score popup is found by tag right after it spawns, so only one should exist at a
             // time.
             Instantiate(scoreHit,new Vector3(0,3.5f,monsterPivotZ+2),Quaternion.identity);
