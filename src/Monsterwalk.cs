@@ -28,9 +28,9 @@ public class Monsterwalk : MonoBehaviour
         // and walks; only walking counts toward maxDistance.
         if(transform.localPosition.y <= 0)
         {
-            var vector_tmp = transform.position;
-		    vector_tmp.y = 0;
-            transform.position = vector_tmp;
+            var groundPosition = transform.position;
+		    groundPosition.y = 0;
+            transform.position = groundPosition;
             transform.Translate(Vector3.forward * mySpeed * Time.deltaTime);
             distanceTraveled += mySpeed * Time.deltaTime;
 		    if(distanceTraveled > maxDistance)
