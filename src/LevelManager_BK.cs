@@ -204,10 +204,10 @@ public class LevelManager_BK : MonoBehaviour
         wordNode = xmlDoc.GetElementsByTagName ("Level");
         foreach (XmlNode level in wordNode)
         {
-            var inheritedFeatures = level.ChildNodes;
-            foreach (XmlNode childFeature in inheritedFeatures)
+            var entries = level.ChildNodes;
+            foreach (XmlNode entry in entries)
             {
-                var nodes = childFeature.ChildNodes;
+                var nodes = entry.ChildNodes;
                 foreach (XmlNode node in nodes)
                 {
                     var nodeName = node.Name;
