@@ -45,7 +45,7 @@ public class CameraShaker : MonoBehaviour
 		// Needs objects named CrashShield and the six article buttons in the scene.
 		crashShield = GameObject.Find("CrashShield");
 		 color = crashShield.renderer.material.color;
-		float hitTime = Time.time; // Set the lastShake timer
+		float hitTime = Time.time; // Start time of the current shake
 		float originalPosition = transform.localPosition.x; // Keep track of camera's position
 		int shake = numberOfShakes; // Number of shakes
 		float shakeDistance = startingShakeDistance;
